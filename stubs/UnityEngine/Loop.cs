@@ -55,7 +55,7 @@ namespace UnityEngine {
 	/// The engine's own loop (no engine API): starts, updates and resumes the behaviours that AddComponent registers.
 	/// </summary>
 	public static class FrameLoop {
-		public const float FrameTime = 1f / 60;
+		const float FrameTime = 1f / 60;
 		static int frames;
 		static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
