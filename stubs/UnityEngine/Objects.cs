@@ -28,14 +28,12 @@ namespace UnityEngine {
 		/// Removes a component from its GameObject, or a GameObject with all its components, at once.
 		/// </summary>
 		public static void Destroy(Object obj) {
-			if (obj == null)
-				return;
 			obj.destroyed = true;
 			if (obj is GameObject gameObject) {
 				foreach (Component component in gameObject.components)
 					component.destroyed = true;
 				gameObject.components.Clear();
-			} else if (obj is Component component && component.gameObject != null) {
+			} else if (obj is Component component) {
 				component.gameObject.components.Remove(component);
 			}
 		}

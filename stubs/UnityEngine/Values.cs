@@ -47,8 +47,6 @@ namespace UnityEngine {
 		public static Quaternion LookRotation(Vector3 forward) {
 			Vector3 f = Normalized(forward);
 			Vector3 r = Normalized(Cross(Vector3.up, f));
-			if (r.x == 0 && r.y == 0 && r.z == 0)
-				r = new Vector3(1, 0, 0);
 			Vector3 u = Cross(f, r);
 			// The rotation matrix has the columns r, u, f.
 			float trace = r.x + u.y + f.z;
