@@ -83,7 +83,7 @@ public class ParticleBuilder : MonoBehaviour {
 	void Instantiate_Game_Particle(){
 		//Since we would have more than one particles, thats why we have random generator
 		//in this line of code
-		game_Emittion_shape = Random.Range (0, PartacleComponents.Count-1);
+		game_Emittion_shape = Random.Range (0, PartacleComponents.Count);
 
 		game_Particle_GameObject = Instantiate (PartacleComponents [game_Emittion_shape].gameObject);
 
@@ -181,12 +181,14 @@ public class ParticleBuilder : MonoBehaviour {
 			
 		}
         //delete the instantiated player particle and instantiate another one with new shape
+		Color startColor = Player_ParticleSystem.startColor;
 		Destroy (player_Particle_GameObject);
 	
 		// Relies on Type being one of the five names; any other string leaves the previous shape
 		// index in use.
 		player_Particle_GameObject = Instantiate(PartacleComponents[player_Emittion_shape].gameObject);
 		Player_ParticleSystem=player_Particle_GameObject.GetComponent<ParticleSystem>();
+		Player_ParticleSystem.startColor = startColor;
 
 		player_Particle_GameObject.transform.position = Spawn_Point.position;
 		player_Particle_GameObject.transform.localEulerAngles=new Vector3(270,0,0);
@@ -390,13 +392,16 @@ public class ParticleBuilder : MonoBehaviour {
 		Player_ParticleSystem.emissionRate = CalculatePartacleCount (player_Emittion_Rate);
 		Player_ParticleSystem.startSize = CalculateStartSize (player_Particle_Size);
 
-		// Cleared so the next texture choice builds a new material; until then the player particle
+		// Destroyed and cleared so the next texture choice builds a new material; until then the player particle
 		// keeps its current one.
+		if (player_Particle_Material != null) {
+			Destroy (player_Particle_Material);
+		}
 		player_Particle_Material = null;
 
 
 
-		game_Emittion_shape = Random.Range (0, PartacleComponents.Count-1);
+		game_Emittion_shape = Random.Range (0, PartacleComponents.Count);
 
 		Destroy (game_Particle_GameObject);
 
@@ -405,6 +410,7 @@ public class ParticleBuilder : MonoBehaviour {
 		game_ParticleSystem = game_Particle_GameObject.GetComponent<ParticleSystem> ();
 		
 		//all particles with different shapes would spawn at the different spawn points!
+		game_Particle_GameObject.transform.localEulerAngles = new Vector3 (270, 0, 0);
 
 		if (game_Emittion_shape == 4) {
 			

@@ -1,6 +1,7 @@
 // One short test a job of shared/DESIGN.md, run on the example's scene by the engine stand-in's frame loop,
 // with the rules each job rests on beside it.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -40,20 +41,22 @@ public class GameTests {
 		Assert.Equal(particles.Spawn_Point.position, player.transform.position);
 		FrameLoop.Frame();
 		Assert.Equal("30", scene.timer.text.text);
-		// The target is drawn at random: enough rounds to see every shape the code's bound allows.
-		for (int round = 0; round < 40; round++) {
+		// The target is drawn at random: enough rounds to see every shape.
+		HashSet<string> shapes = new HashSet<string>();
+		for (int round = 0; round < 100; round++) {
 			Scene next = new Scene();
 			FrameLoop.Frame();
 			ParticleSystem target = next.particles.game_ParticleSystem;
 			string shape = target.gameObject.name.Replace("(Clone)", "");
-			Assert.Contains(shape, new[] { "Fountain", "Line", "o", "v" });
-			Assert.Equal(next.particles.Game_Particle_SpawnPoint.position + Vector3.up * (shape == "o" ? 2 : 0), target.transform.position);
+			shapes.Add(shape);
+			Assert.Equal(next.particles.Game_Particle_SpawnPoint.position + Vector3.up * (shape == "o" ? 2 : shape == "x" ? 7 : 0), target.transform.position);
 			Assert.Contains(target.emissionRate, shape == "Line" ? new[] { 5f, 15f, 30f } : new[] { 25f, 80f, 120f });
 			Assert.Contains(target.startSize, new[] { 0.25f, 0.4f, 0.55f });
 			Material material = target.GetComponent<Renderer>().sharedMaterial;
 			Assert.Contains(material.mainTexture, next.particles.PartacleTexures);
 			Assert.Contains(material.color, next.particles.colors);
 		}
+		Assert.Equal(5, shapes.Count);
 	}
 
 	[Fact]
@@ -125,6 +128,7 @@ public class GameTests {
 	[Fact]
 	public void ColourIsTheStartColourUntilThePlayerHasAMaterial() {
 		particles.SetColor(2);
+		particles.SetShape("o");
 		Assert.Equal(particles.colors[2], player.startColor);
 		particles.SetParticleShape("flower");
 		Assert.Equal(particles.colors[2], playerMaterial.color);
@@ -198,6 +202,14 @@ public class GameTests {
 		Assert.NotSame(lastMaterial, playerMaterial);
 		FrameLoop.Wait(0.6f);
 		Assert.True(cards.GetBool("won"));
+		// Each restart draws from every shape, and turns the target as the round start does.
+		HashSet<string> shapes = new HashSet<string>();
+		for (int round = 0; round < 100; round++) {
+			particles.Reset();
+			shapes.Add(particles.game_ParticleSystem.gameObject.name);
+			Assert.Equal(new Vector3(270, 0, 0), particles.game_ParticleSystem.transform.localEulerAngles);
+		}
+		Assert.Equal(5, shapes.Count);
 	}
 
 	[Fact]
