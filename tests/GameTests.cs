@@ -1,5 +1,5 @@
-// One short test a job of shared/DESIGN.md, run on the example's scene by the engine stand-in's frame loop,
-// with the rules each job rests on beside it.
+// One short test for each thing the player does, run on the example's scene by the engine stand-in's frame
+// loop, with the rules each rests on beside it.
 using System;
 using System.Collections.Generic;
 using System.IO;
